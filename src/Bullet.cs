@@ -41,7 +41,7 @@ public class Bullet : MonoBehaviour {
 
 			Destroy (gameObject);
 			Destroy(theblodeffect, 0.5f);
-			hit.collider.gameObject.GetComponent<postenemyAI>().death();
+			hit.collider.gameObject.GetComponent<TowerEnemiesAI>().death();
 		}
 		if(hit.collider.gameObject.tag=="vehicle"){
 	
