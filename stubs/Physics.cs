@@ -64,6 +64,7 @@ namespace UnityEngine {
 		}
 
 		internal static void Step() {
+			List<BoxCollider> boxes = Engine.Live<BoxCollider>();
 			foreach (Rigidbody body in Engine.Live<Rigidbody>()) {
 				Vector3 from = body.last ?? body.position;
 				if (body.constraints != RigidbodyConstraints.FreezeAll) body.transform.position += body.velocity * Time.deltaTime;
@@ -72,7 +73,7 @@ namespace UnityEngine {
 				if (own == null || from == to) continue;
 				BoxCollider first = null;
 				float nearest = 1;
-				foreach (BoxCollider box in Engine.Live<BoxCollider>())
+				foreach (BoxCollider box in boxes)
 					if (box != own && !ignored.Contains((own, box)) && Enter(from + own.center, to - from, box.min - own.size / 2, box.max + own.size / 2, nearest, out float t, out _))
 						(first, nearest) = (box, t);
 				if (first == null) continue;

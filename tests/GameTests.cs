@@ -169,7 +169,10 @@ public class GameTests {
 		foreach ((string look, string effect) in new[] { ("look -6 0", "concrete chips(Clone)"), ("look 9 0", "wood chips(Clone)"), ("look -6 -2", "dirt(Clone)") }) {
 			Run(look, "wait 20", "key LeftControl");
 			bool seen = false;
-			for (int i = 0; i < 20; i++) seen |= Run("wait 1") != null && Find(effect) != null;
+			for (int i = 0; i < 20; i++) {
+				Run("wait 1");
+				seen |= Find(effect) != null;
+			}
 			Assert.True(seen, effect);
 		}
 	}
