@@ -52,13 +52,11 @@ namespace UnityEngine {
 					script.started = true;
 					script.Send("Start");
 				}
-			foreach (MonoBehaviour script in Live<MonoBehaviour>())
-				if (script.enabled && script.started && script.gameObject.activeInHierarchy) script.Send("Update");
+			SendAll("Update");
 			foreach (var call in invokes.Where(i => i.due <= Time.time).ToList())
 				if (invokes.Remove(call) && !call.target.destroyed) call.target.Send(call.method);
 			Physics.Step();
-			foreach (MonoBehaviour script in Live<MonoBehaviour>())
-				if (script.enabled && script.started && script.gameObject.activeInHierarchy) script.Send("OnGUI");
+			SendAll("OnGUI");
 			foreach (var d in destroys.Where(d => d.due <= Time.time).ToList()) {
 				destroys.Remove(d);
 				if (d.obj is GameObject gameObject) gameObject.Kill();
@@ -72,6 +70,12 @@ namespace UnityEngine {
 			touches.Clear();
 			look = default;
 			click = false;
+		}
+
+		// To every started script that is still enabled and active when its turn comes.
+		static void SendAll(string message) {
+			foreach (MonoBehaviour script in Live<MonoBehaviour>())
+				if (script.enabled && script.started && script.gameObject.activeInHierarchy) script.Send(message);
 		}
 
 		static void Load(string level) {

@@ -78,11 +78,14 @@ namespace UnityEngine {
 						(first, nearest) = (box, t);
 				if (first == null) continue;
 				ContactPoint[] contacts = { new ContactPoint { point = from + own.center + (to - from) * nearest } };
-				foreach (MonoBehaviour script in body.gameObject.components.OfType<MonoBehaviour>().ToList())
-					script.Send("OnCollisionEnter", new Collision { gameObject = first.gameObject, collider = first, contacts = contacts });
-				foreach (MonoBehaviour script in first.gameObject.components.OfType<MonoBehaviour>().ToList())
-					script.Send("OnCollisionEnter", new Collision { gameObject = body.gameObject, collider = own, contacts = contacts });
+				Collide(body.gameObject, first, contacts);
+				Collide(first.gameObject, own, contacts);
 			}
+		}
+
+		static void Collide(GameObject target, Collider other, ContactPoint[] contacts) {
+			foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>().ToList())
+				script.Send("OnCollisionEnter", new Collision { gameObject = other.gameObject, collider = other, contacts = contacts });
 		}
 
 		// Where, as a fraction of direction no further than reach, a path from outside the box enters it.
