@@ -75,6 +75,7 @@ public class Bullet : MonoBehaviour {
 			ContactPoint contact = hit.contacts[0];
 		woodenImpact = Instantiate(woodenEffect, contact.point + new Vector3(0.0f, 0.4f, 0.0f), transform.rotation)as GameObject;
 		Destroy(woodenImpact, 0.1f);
+		Destroy (gameObject);
 		}
 		else{
 			ContactPoint contact = hit.contacts[0];

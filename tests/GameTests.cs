@@ -174,6 +174,7 @@ public class GameTests {
 				seen |= Find(effect) != null;
 			}
 			Assert.True(seen, effect);
+			Assert.Null(Find("bullet(Clone)"));
 		}
 	}
 
