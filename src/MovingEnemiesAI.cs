@@ -11,6 +11,7 @@ public class MovingEnemiesAI : MonoBehaviour {
 	public AnimationClip idleAnim;
 
 	float tempspeed;
+	RigidbodyConstraints tempconstraints;
 
 	bool isAttackAnimationStart;
 
@@ -28,6 +29,7 @@ public class MovingEnemiesAI : MonoBehaviour {
 	public AudioClip fireSound;
 	public float repeatFireSoundTimer = 1;
 	private bool fire;
+	private bool isDead;
 
 	public float localSpeed = 9;
 	public float attackDist = 5;
@@ -35,6 +37,7 @@ public class MovingEnemiesAI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		tempspeed = localSpeed;
+		tempconstraints = rigidbody.constraints;
 		fire = false;
 	}
 	
@@ -60,11 +63,12 @@ public class MovingEnemiesAI : MonoBehaviour {
 			if(Vector3.Distance(transform.position, player.position) <= attackDist){
 				localSpeed = 0;
 				Attack();
-				// Once in range the rigidbody is frozen, and nothing shown unfreezes it, so the
-				// enemy stays put even if the player moves away.
+				// Once in range the rigidbody is frozen; out of range it gets its own constraints
+				// back, so the enemy chases the player again.
 				rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			}else{
 				localSpeed = tempspeed;
+				rigidbody.constraints = tempconstraints;
 			}
 		}
 	}
@@ -103,9 +107,9 @@ public class MovingEnemiesAI : MonoBehaviour {
 				if (hit.collider.tag == "player") 
 				{   
 
-						// Damage is applied every frame the player is hit, so the health lost per
-						// second depends on frame rate.
-						GameManager.MAX_HEALTH -= 0.19f;
+						// Damage is scaled by the frame time, so the player loses 11.4 health a
+						// second whatever the frame rate.
+						GameManager.MAX_HEALTH -= 11.4f * Time.deltaTime;
 						Vector3 hitpoitn = hit.point - transform.position;
 						Vector3 reflectVector = Vector3.Reflect(hitpoitn,hit.normal);
 						Debug.DrawLine(transform.position + new Vector3(0,1.7f, 0), hit.point , Color.red);
@@ -128,6 +132,12 @@ public class MovingEnemiesAI : MonoBehaviour {
 	}
 	
 	public void death(){
+		// A dying enemy keeps its collider, so later bullets call this again; the flag lets only
+		// the first one award cash and start the death.
+		if(isDead){
+			return;
+		}
+		isDead = true;
 		GameManager.cash += 50;
 			AudioSource.PlayClipAtPoint(deathsound, Camera.main.transform.position);
 			if(muzzelFlash){

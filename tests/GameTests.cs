@@ -140,6 +140,8 @@ public class GameTests {
 		Assert.NotNull(Find("blood(Clone)"));
 		Run("wait 20", "touch 1100 100");
 		Assert.Equal(28, firebutton.ammo);
+		Run("wait 20");
+		Assert.Equal(50, GameManager.cash);
 	}
 
 	[Fact]
@@ -209,6 +211,9 @@ public class GameTests {
 		Assert.True(enemy.animation.IsPlaying("attackAnim"));
 		Assert.Equal(180, enemy.transform.eulerAngles.y, 1);
 		Assert.True(GameManager.MAX_HEALTH < 1000);
+		Find("player 1").transform.position = new Vector3(0, 0, -20);
+		Run("wait 180");
+		Assert.Equal(5, Vector3.Distance(enemy.transform.position, Find("player 1").transform.position), 0.5);
 	}
 
 	[Fact]
