@@ -151,10 +151,9 @@ public class GameManager : MonoBehaviour {
 				Touch touch = Input.GetTouch(tapCnt);
 				if(firerect.Contains(touch.position)){
 					// Holding a touch repeats fire at most once every 0.3 seconds after
-					// firebutton.t; return leaves the whole Update, so zoom and keys are skipped
-					// that frame.
+					// firebutton.t; continue only skips this touch, so zoom and keys still run.
 					if ((firebutton.t + 0.3f) > Time.time){
-						return;
+						continue;
 					}
 					firebtn.checkhit();
 				}
@@ -316,13 +315,13 @@ public class GameManager : MonoBehaviour {
 					
 					for(int tapCnt =0; tapCnt<Input.touchCount; tapCnt++){
 						Touch myTouch = Input.GetTouch(tapCnt);
-						if(zoomRect.Contains(myTouch.position) && Input.touchCount>0){
+						if(zoomRect.Contains(myTouch.position) && Input.touchCount>0 && myTouch.phase == TouchPhase.Began){
 					checkhitZoom = false;
 					istexSnipper=false;
 					}
 					}
-					// A touch on the zoom area toggles the scope, with a 0.5 second lockout set by
-					// sniperallowed so repeated OnGUI calls do not flip it back.
+					// A touch that begins on the zoom area toggles the scope, with a 0.5 second lockout
+					// set by sniperallowed so repeated OnGUI calls do not flip it back.
 					if(!istexSnipper){
 					
 					istexSnipper = true;
