@@ -85,18 +85,18 @@ public class MainMenu : MonoBehaviour
 								
 				// Help, settings, more games and share sit in one left column, each hover rect
 				// nudged up and left by one percent and a little wider.
-				smallhelpRect = new Rect (Screen.width*0.03f, Screen.height*0.2f, Screen.width*0.25f, Screen.width*(float)97/(float)442 *0.31f);
+				smallhelpRect = new Rect (Screen.width*0.03f, Screen.height*0.2f, Screen.width*0.31f, Screen.width*(float)97/(float)442 *0.31f);
 				bighelpRect = new Rect (Screen.width*0.03f, Screen.height*0.19f, Screen.width *0.32f, Screen.width*(float)97/(float)442*0.32f);
 
-				smallsettingrect = new Rect (Screen.width * 0.03f, Screen.height * 0.32f, Screen.width * 0.25f, Screen.width*(float)97/(float)442  *0.31f);
+				smallsettingrect = new Rect (Screen.width * 0.03f, Screen.height * 0.32f, Screen.width * 0.31f, Screen.width*(float)97/(float)442  *0.31f);
 				bigsettingrect = new Rect (Screen.width*0.03f, Screen.height*0.31f, Screen.width*0.32f, Screen.width*(float)97/(float)442*0.32f);
 
 	
 
-				smallmoregameRect = new Rect (Screen.width * 0.03f, Screen.height*0.46f, Screen.width*0.25f, Screen.width*(float)97/(float)442*0.31f);
+				smallmoregameRect = new Rect (Screen.width * 0.03f, Screen.height*0.46f, Screen.width*0.31f, Screen.width*(float)97/(float)442*0.31f);
 				bigmoregameRect = new Rect (Screen.width*0.03f, Screen.height * 0.45f, Screen.width*0.32f, Screen.width*(float)97/(float)442*0.32f);
 
-				smallshareRect = new Rect (Screen.width * 0.03f, Screen.height*0.6f, Screen.width*0.25f, Screen.width*(float)97/(float)442*0.31f);
+				smallshareRect = new Rect (Screen.width * 0.03f, Screen.height*0.6f, Screen.width*0.31f, Screen.width*(float)97/(float)442*0.31f);
 				bigshareRect = new Rect (Screen.width*0.03f, Screen.height * 0.59f, Screen.width*0.32f, Screen.width*(float)97/(float)442*0.32f);
 
 				// The big sound and music rects are never assigned, so hovering over those toggles
