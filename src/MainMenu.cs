@@ -80,40 +80,40 @@ public class MainMenu : MonoBehaviour
 				// Button heights are the screen width times the art's height-to-width ratio times
 				// the width fraction, so the art keeps its shape; e.g. at 1280 wide the play
 				// button is 268.8 by about 92.8.
-				smallplayRect = new Rect (Screen.width*0.7f, Screen.height *0.7f, Screen.width*0.21f, Screen.width*(float)108/(float)313*0.21f);                
-				bigplayRect = new Rect (Screen.width*0.69f, Screen.height *0.69f, Screen.width*0.23f, Screen.width*(float)108/(float)313*0.23f);
+				smallplayRect = new Rect (Screen.width*0.7f, Screen.height *0.7f, Screen.width*0.21f, Screen.width*108f/313f*0.21f);                
+				bigplayRect = new Rect (Screen.width*0.69f, Screen.height *0.69f, Screen.width*0.23f, Screen.width*108f/313f*0.23f);
 								
 				// Help, settings, more games and share sit in one left column, each hover rect
 				// nudged up and left by one percent and a little wider.
-				smallhelpRect = new Rect (Screen.width*0.03f, Screen.height*0.2f, Screen.width*0.31f, Screen.width*(float)97/(float)442 *0.31f);
-				bighelpRect = new Rect (Screen.width*0.03f, Screen.height*0.19f, Screen.width *0.32f, Screen.width*(float)97/(float)442*0.32f);
+				smallhelpRect = new Rect (Screen.width*0.03f, Screen.height*0.2f, Screen.width*0.31f, Screen.width*97f/442f *0.31f);
+				bighelpRect = new Rect (Screen.width*0.03f, Screen.height*0.19f, Screen.width *0.32f, Screen.width*97f/442f*0.32f);
 
-				smallsettingrect = new Rect (Screen.width * 0.03f, Screen.height * 0.32f, Screen.width * 0.31f, Screen.width*(float)97/(float)442  *0.31f);
-				bigsettingrect = new Rect (Screen.width*0.03f, Screen.height*0.31f, Screen.width*0.32f, Screen.width*(float)97/(float)442*0.32f);
+				smallsettingrect = new Rect (Screen.width * 0.03f, Screen.height * 0.32f, Screen.width * 0.31f, Screen.width*97f/442f  *0.31f);
+				bigsettingrect = new Rect (Screen.width*0.03f, Screen.height*0.31f, Screen.width*0.32f, Screen.width*97f/442f*0.32f);
 
 	
 
-				smallmoregameRect = new Rect (Screen.width * 0.03f, Screen.height*0.46f, Screen.width*0.31f, Screen.width*(float)97/(float)442*0.31f);
-				bigmoregameRect = new Rect (Screen.width*0.03f, Screen.height * 0.45f, Screen.width*0.32f, Screen.width*(float)97/(float)442*0.32f);
+				smallmoregameRect = new Rect (Screen.width * 0.03f, Screen.height*0.46f, Screen.width*0.31f, Screen.width*97f/442f*0.31f);
+				bigmoregameRect = new Rect (Screen.width*0.03f, Screen.height * 0.45f, Screen.width*0.32f, Screen.width*97f/442f*0.32f);
 
-				smallshareRect = new Rect (Screen.width * 0.03f, Screen.height*0.6f, Screen.width*0.31f, Screen.width*(float)97/(float)442*0.31f);
-				bigshareRect = new Rect (Screen.width*0.03f, Screen.height * 0.59f, Screen.width*0.32f, Screen.width*(float)97/(float)442*0.32f);
+				smallshareRect = new Rect (Screen.width * 0.03f, Screen.height*0.6f, Screen.width*0.31f, Screen.width*97f/442f*0.31f);
+				bigshareRect = new Rect (Screen.width*0.03f, Screen.height * 0.59f, Screen.width*0.32f, Screen.width*97f/442f*0.32f);
 
 				// The big sound and music rects are never assigned, so hovering over those toggles
 				// switches to an empty rect.
-				smallsoundOnRect = new Rect(Screen.width*0.33f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*(float)94/(float)83);
+				smallsoundOnRect = new Rect(Screen.width*0.33f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*94f/83f);
 		
-				smallsoundOffRect = new Rect(Screen.width*0.33f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*(float)94/(float)83);
+				smallsoundOffRect = new Rect(Screen.width*0.33f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*94f/83f);
 		
-				smallmusicOnRect = new Rect(Screen.width*0.7f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*(float)94/(float)83);
+				smallmusicOnRect = new Rect(Screen.width*0.7f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*94f/83f);
 
-				smallmusicOffRect = new Rect(Screen.width*0.7f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*(float)94/(float)83);
+				smallmusicOffRect = new Rect(Screen.width*0.7f, Screen.height*0.54f, Screen.width*0.18f, Screen.width*0.07f*94f/83f);
 
-				smallyesRect = new Rect (Screen.width*0.52f, Screen.height*0.48f, Screen.width*0.3f, Screen.width*(float)61/(float)273 *0.48f);
-				bigyesRect = new Rect (Screen.width * 0.515f, Screen.height * 0.475f, Screen.width * 0.33f,  Screen.width * (float)61 / (float)273 * 0.50f);
+				smallyesRect = new Rect (Screen.width*0.52f, Screen.height*0.48f, Screen.width*0.3f, Screen.width*61f/273f *0.48f);
+				bigyesRect = new Rect (Screen.width * 0.515f, Screen.height * 0.475f, Screen.width * 0.33f,  Screen.width * 61f / 273f * 0.50f);
 
-				smallnoRect = new Rect (Screen.width * 0.2f, Screen.height*0.48f, Screen.width*0.3f, Screen.width*(float)61/(float)273 * 0.48f);
-				bignoRect = new Rect (Screen.width*0.195f, Screen.height * 0.475f, Screen.width*0.33f, Screen.width*(float)61/(float)273*0.50f);
+				smallnoRect = new Rect (Screen.width * 0.2f, Screen.height*0.48f, Screen.width*0.3f, Screen.width*61f/273f * 0.48f);
+				bignoRect = new Rect (Screen.width*0.195f, Screen.height * 0.475f, Screen.width*0.33f, Screen.width*61f/273f*0.50f);
 
 				// Resets the time scale so the menu animates and loads normally even if the
 				// previous scene left the game paused.
@@ -274,15 +274,15 @@ public class MainMenu : MonoBehaviour
 		}
 
 		if(!setting && !isQuit){
-		      GUI.DrawTexture(new Rect(Screen.width*0.45f,Screen.height*0.07f, Screen.width*0.45f, Screen.width*(float)222/(float)416*0.42f), title);
+		      GUI.DrawTexture(new Rect(Screen.width*0.45f,Screen.height*0.07f, Screen.width*0.45f, Screen.width*222f/416f*0.42f), title);
 		}
 
 		// The progress bar's filled width is the async progress times a quarter of the screen
 		// width, so it grows from empty to full as the load advances.
 		if(async!= null){
-			GUI.DrawTexture(new Rect(Screen.width - Screen.width*0.65f, Screen.height*0.7f, Screen.width*0.15f, Screen.width*(float)65/(float)394*0.15f),loadingtext);
-			GUI.DrawTexture(new Rect(Screen.width - Screen.width*0.45f, Screen.height*0.7f, Screen.width*0.25f, Screen.width*(float)72/(float)853*0.25f),emptyProgressBar);
-			GUI.DrawTexture(new Rect(Screen.width - Screen.width*0.445f, Screen.height*0.705f, Screen.width * 0.25f * async.progress, Screen.width*(float)51/(float)828*0.24f),fullProgressBar);	
+			GUI.DrawTexture(new Rect(Screen.width - Screen.width*0.65f, Screen.height*0.7f, Screen.width*0.15f, Screen.width*65f/394f*0.15f),loadingtext);
+			GUI.DrawTexture(new Rect(Screen.width - Screen.width*0.45f, Screen.height*0.7f, Screen.width*0.25f, Screen.width*72f/853f*0.25f),emptyProgressBar);
+			GUI.DrawTexture(new Rect(Screen.width - Screen.width*0.445f, Screen.height*0.705f, Screen.width * 0.25f * async.progress, Screen.width*51f/828f*0.24f),fullProgressBar);	
 		}
 	
 		// The quit prompt covers the whole screen and takes priority over every other menu panel.
@@ -290,7 +290,7 @@ public class MainMenu : MonoBehaviour
 		{
 
 				GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height), simplebg);
-				GUI.DrawTexture(new Rect(Screen.width*0.43f, Screen.height*0.08f, Screen.width*0.5f, Screen.width*(float)69/(float)335*0.3f), quittex);
+				GUI.DrawTexture(new Rect(Screen.width*0.43f, Screen.height*0.08f, Screen.width*0.5f, Screen.width*69f/335f*0.3f), quittex);
 				// Custom style indices refer to entries in the assigned GUI skin; reordering the
 				// skin changes which art each button shows.
 				if (GUI.Button (yesRect, string.Empty, mySkin.customStyles[10])) 
@@ -352,8 +352,8 @@ public class MainMenu : MonoBehaviour
 				if(help_window == true){	
 						// The help screen is a full-screen image with an invisible full-screen
 						// button on top; any click dismisses it.
-						GUI.DrawTexture(new Rect((float)(Screen.width*0), (float)(Screen.height*0), (float)Screen.width, (float)Screen.height), helpScreen);
-						if(GUI.Button(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), string.Empty,  mySkin.customStyles[8])){
+						GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), helpScreen);
+						if(GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty,  mySkin.customStyles[8])){
 								help_window = false;
 						}
 				}
@@ -411,7 +411,7 @@ public class MainMenu : MonoBehaviour
 			// event while showLoadingBg stays true.
 			if(showLoadingBg == true){
 					GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height), bg_wall);
-					GUI.DrawTexture(new Rect(Screen.width*0.7f, Screen.height*0.7f, Screen.width*0.16f, Screen.width*(float)65/(float)394*0.16f),loadingtext);
+					GUI.DrawTexture(new Rect(Screen.width*0.7f, Screen.height*0.7f, Screen.width*0.16f, Screen.width*65f/394f*0.16f),loadingtext);
 					Application.LoadLevel(levelName);
 		
 			}
