@@ -107,7 +107,7 @@ public class GameManager : MonoBehaviour {
 		btnHealthX = (int)(Screen.height*0.600f);
         btnHealthY = (int)(Screen.height*0.027f);
  
-        MAX_HEALTH = 1000;
+        MAX_HEALTH = INITIAL_HEALTH;
         // Health starts at 500 although MAX_HEALTH is 1000; OnGUI then overwrites currentHealth
         // whenever MAX_HEALTH differs from 1000.
         currentHealth = 500;
@@ -136,11 +136,10 @@ public class GameManager : MonoBehaviour {
 		if(Input.touchCount>0){
 			Touch myTouch = Input.GetTouch(tapCnt);
 			if(myTouch.phase == TouchPhase.Began){
-				Touch touch = Input.GetTouch(tapCnt);
 				// Touch position is in screen space with its origin at the bottom, while firerect
 				// is built in OnGUI space with its origin at the top, so the two only line up when
 				// the touch falls in the overlapping area.
-				if(firerect.Contains(touch.position)){
+				if(firerect.Contains(myTouch.position)){
 					firebtn.checkhit();
 				}
 			}
@@ -148,8 +147,7 @@ public class GameManager : MonoBehaviour {
 		if(Input.touchCount>0){
 			Touch myTouch = Input.GetTouch(tapCnt);
 			if(myTouch.phase == TouchPhase.Stationary){
-				Touch touch = Input.GetTouch(tapCnt);
-				if(firerect.Contains(touch.position)){
+				if(firerect.Contains(myTouch.position)){
 					// Holding a touch repeats fire at most once every 0.3 seconds after
 					// firebutton.t; continue only skips this touch, so zoom and keys still run.
 					if ((firebutton.t + 0.3f) > Time.time){
@@ -296,12 +294,12 @@ public class GameManager : MonoBehaviour {
 			// screen height; any other maximum first forces currentHealth to that maximum.
 			if(MAX_HEALTH == INITIAL_HEALTH){
 			
-        newBarWidth =  (float)(MAX_HEALTH/1000f*btnHealthWidth/1.23f);
+        newBarWidth =  MAX_HEALTH/INITIAL_HEALTH*btnHealthWidth/1.23f;
 			}
 		else
 		{
 			currentHealth=MAX_HEALTH;
-			newBarWidth =  (float)(currentHealth/1000.0f*btnHealthWidth/1.23f);
+			newBarWidth =  currentHealth/INITIAL_HEALTH*btnHealthWidth/1.23f;
 		}
 
          	GUI.DrawTexture(new Rect(btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight),clockBG);
