@@ -57,7 +57,7 @@ public class MovingEnemiesAI : MonoBehaviour {
 				transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 			
 				Vector3 moveDir = transform.TransformDirection(0, 0, localSpeed);
-				rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + moveDir * Time.deltaTime);
+				rigidbody.MovePosition(rigidbody.position + moveDir * Time.deltaTime);
 				gameObject.animation.Play(moveAnim.name, PlayMode.StopAll);
 			}
 			if(Vector3.Distance(transform.position, player.position) <= attackDist){
@@ -75,7 +75,7 @@ public class MovingEnemiesAI : MonoBehaviour {
 
 	void Attack(){
 		target = GameObject.FindGameObjectWithTag("player").transform;
-		Vector3 position = target.position - transform.position;
+		Vector3 targetDir = target.position - transform.position;
 		if(!animation.IsPlaying(death_belt.name) && !animation.IsPlaying(death_back.name) &&!animation.IsPlaying(death_squat.name)){
 			gameObject.animation.Play(attackAnim.name, PlayMode.StopAll);
 
@@ -92,7 +92,7 @@ public class MovingEnemiesAI : MonoBehaviour {
 			}
 		}
 
-		Quaternion rot = Quaternion.LookRotation(position * 2);
+		Quaternion rot = Quaternion.LookRotation(targetDir * 2);
 		// Zeroing the quaternion's x and z removes pitch and roll without renormalising.
 		rot.x = 0;
 		rot.z =0;
@@ -102,7 +102,7 @@ public class MovingEnemiesAI : MonoBehaviour {
 		if(!GameManager.isPause && !GameManager.isGameOver){
 			// The ray starts 1.7 units up, about head height, so low ground clutter does not block
 			// it.
-			if (Physics.Raycast(transform.position + new Vector3(0,1.7f, 0), position, out hit)) 
+			if (Physics.Raycast(transform.position + new Vector3(0,1.7f, 0), targetDir, out hit)) 
 			{
 				if (hit.collider.tag == "player") 
 				{   
@@ -110,8 +110,8 @@ public class MovingEnemiesAI : MonoBehaviour {
 						// Damage is scaled by the frame time, so the player loses 11.4 health a
 						// second whatever the frame rate.
 						GameManager.MAX_HEALTH -= 11.4f * Time.deltaTime;
-						Vector3 hitpoitn = hit.point - transform.position;
-						Vector3 reflectVector = Vector3.Reflect(hitpoitn,hit.normal);
+						Vector3 hitDir = hit.point - transform.position;
+						Vector3 reflectVector = Vector3.Reflect(hitDir,hit.normal);
 						Debug.DrawLine(transform.position + new Vector3(0,1.7f, 0), hit.point , Color.red);
 						Debug.DrawRay(hit.point,reflectVector, Color.green);  
 				}

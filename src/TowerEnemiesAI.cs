@@ -9,7 +9,7 @@ public class TowerEnemiesAI : MonoBehaviour {
 	public AudioClip deathsound;
 
 	private bool soundcheck = false;
-	private bool stopidleAnim;
+	private bool isDead;
 
 	public float activation;
 
@@ -22,19 +22,19 @@ public class TowerEnemiesAI : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		stopidleAnim = false;
+		isDead = false;
 	}
 
 	public void death(){
 		// The flag makes death run only once, so repeated hits do not restart the clip or schedule
 		// another destroy.
-		if(!stopidleAnim){
+		if(!isDead){
 			// The high layer makes the death clip override any other animation playing on lower
 			// layers.
 			animation[deathAnim.name].layer = 13;
 			animation.CrossFade(deathAnim.name, 0.21f, PlayMode.StopAll);
 			GameObject.Destroy(gameObject, 1.1f);
-			stopidleAnim = true;
+			isDead = true;
 		}
 	}
 	
