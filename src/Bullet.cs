@@ -78,7 +78,6 @@ public class Bullet : MonoBehaviour {
 		Destroy (gameObject);
 		}
 		else{
-			ContactPoint contact = hit.contacts[0];
 			if(hit.gameObject.tag!="player"){
 		Destroy (gameObject);
 		}	

@@ -39,7 +39,7 @@ public class enemysets : MonoBehaviour {
 				// final wave, checked below.
 				EnemyCollectionActive ++;
 
-				(enemyCollection [EnemyCollectionActive]).SetActive (true);
+				enemyCollection [EnemyCollectionActive].SetActive (true);
 
 			}
 
