@@ -149,8 +149,8 @@ public class GameManager : MonoBehaviour {
 			if(myTouch.phase == TouchPhase.Stationary){
 				if(firerect.Contains(myTouch.position)){
 					// Holding a touch repeats fire at most once every 0.3 seconds after
-					// firebutton.t; continue only skips this touch, so zoom and keys still run.
-					if ((firebutton.t + 0.3f) > Time.time){
+					// firebutton.lastFireTime; continue only skips this touch, so zoom and keys still run.
+					if ((firebutton.lastFireTime + 0.3f) > Time.time){
 						continue;
 					}
 					firebtn.checkhit();
@@ -359,7 +359,7 @@ public class GameManager : MonoBehaviour {
 	// Editor only: LeftControl fires with the same 0.3 second repeat limit; return here also skips
 	// the rest of the HUD and dialogs for this call.
 	if(Application.platform == RuntimePlatform.WindowsEditor && Input.GetKey(KeyCode.LeftControl)){
-		if ((firebutton.t + 0.3f) > Time.time){
+		if ((firebutton.lastFireTime + 0.3f) > Time.time){
 						return;
 					}
 					firebtn.checkhit();

@@ -29,7 +29,7 @@ public class MainMenu : MonoBehaviour
 		Rect smallsettingrect;
 		Rect bigsettingrect;
 		private float myTimer;
-		private bool istry= false; 
+		private bool playFollowsHover= false; 
 	
 		private bool loadingbar = false;
 		private bool setting = false;
@@ -120,7 +120,7 @@ public class MainMenu : MonoBehaviour
 				Time.timeScale = 1;
 				isQuit = false;
 				help_window = false;
-				istry = false;
+				playFollowsHover = false;
 				myTimer =2;
 
 				levelName = "Level1";
@@ -182,8 +182,8 @@ public class MainMenu : MonoBehaviour
 						}
 				}
 
-				// Timer cycle: once myTimer drops below 1.5, reset1 clears istry and schedules
-				// reset; half a second later reset sets istry and puts the timer back to 2, so the
+				// Timer cycle: once myTimer drops below 1.5, reset1 clears playFollowsHover and schedules
+				// reset; half a second later reset sets it again and puts the timer back to 2, so the
 				// play button alternates between its big and hover sizes.
 				myTimer -= Time.deltaTime;
 				if(myTimer< 1.5f){
@@ -202,11 +202,11 @@ public class MainMenu : MonoBehaviour
 	}
 
 	void reset(){
-		istry = true;
+		playFollowsHover = true;
 		myTimer =2;
 	}
 	void reset1(){
-		istry = false;
+		playFollowsHover = false;
 		Invoke("reset", 0.5f);
 	}
 
@@ -307,9 +307,9 @@ public class MainMenu : MonoBehaviour
 			if(!setting && !showLoadingBg){
 
 				if(!help_window){
-					// While istry is set the play button follows hover sizing; otherwise it is
+					// While playFollowsHover is set the button follows hover sizing; otherwise it is
 					// drawn at its big size, which gives the pulsing effect.
-					if (istry == true && loadingbar == false) 
+					if (playFollowsHover == true && loadingbar == false) 
 					{
 						if (GUI.Button (playRect, string.Empty,  mySkin.customStyles[0])) 
 						{
@@ -319,7 +319,7 @@ public class MainMenu : MonoBehaviour
 								// second load cannot be started from the menu.
 								async = Application.LoadLevelAsync (levelName);
 						}
-					} else if (istry == false && loadingbar == false) {
+					} else if (playFollowsHover == false && loadingbar == false) {
 						if (GUI.Button (bigplayRect, string.Empty,  mySkin.customStyles[0])) 
 						{
 								setting = false;

@@ -8,7 +8,7 @@ public class firebutton : MonoBehaviour {
 
 	static public int bullethitvehicle;
 	static public int ammo;
-	static public float t;
+	static public float lastFireTime;
 	static public bool showFirebutton, showgunhitbutton;
 	static public bool checkhitmul = true;
 	static public bool gunhitmul = true;
@@ -29,7 +29,7 @@ public class firebutton : MonoBehaviour {
 	}
 
 	public void checkhit(){
-		t = Time.time;
+		lastFireTime = Time.time;
 		checkhitmul = false;
 		if(ammo > 0){
 			ammo--;
