@@ -1,4 +1,4 @@
-// One test for each job of JOBS.md, through the scenes that the start builds and the commands that it reads.
+// One test for each job of the game, through the scenes that the start builds and the commands that it reads.
 using System;
 using System.IO;
 using System.Linq;
@@ -40,7 +40,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void M1_PlayLoadsTheLevelWithAProgressBar() {
+	public void PlayLoadsTheLevelWithAProgressBar() {
 		Run("click 1000 540", "wait 1");
 		Assert.True(Drawn("texture loadingtext") && Drawn("texture fullProgressBar"));
 		Assert.False(Drawn("button play"));
@@ -50,7 +50,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void M2_HelpClosesOnAClickOrEscape() {
+	public void HelpClosesOnAClickOrEscape() {
 		Run("click 150 180", "wait 1");
 		Assert.True(Drawn("texture helpScreen"));
 		Run("click 10 700", "wait 1");
@@ -60,7 +60,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void M3_SettingsAreSavedAndReadBackAtTheNextStart() {
+	public void SettingsAreSavedAndReadBackAtTheNextStart() {
 		Run("click 150 270", "wait 1");
 		Assert.True(Drawn("button soundOn") && Drawn("button musicOn"));
 		Run("click 500 420", "click 1000 420", "wait 1");
@@ -84,14 +84,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void M4_MoreGamesAndShareOpenTheirPages() {
+	public void MoreGamesAndShareOpenTheirPages() {
 		string log = Run("click 150 370", "click 150 470");
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer", log);
 		Assert.Contains("OpenURL https://play.google.com/store/apps/details", log);
 	}
 
 	[Fact]
-	public void M5_EscapeAsksBeforeQuitting() {
+	public void EscapeAsksBeforeQuitting() {
 		Run("key Escape");
 		Assert.True(Drawn("texture quittex"));
 		Run("click 400 400", "wait 1");
@@ -101,7 +101,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L1_TheHudShowsSavedCashAndTheButtonsAtAStop() {
+	public void TheHudShowsSavedCashAndTheButtonsAtAStop() {
 		File.WriteAllText(Engine.prefsFile, "cash=250\n");
 		Restart();
 		ToLevel();
@@ -112,7 +112,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L2_PauseStopsTimeAndShowsOneAdPerLevelLoad() {
+	public void PauseStopsTimeAndShowsOneAdPerLevelLoad() {
 		ToLevel();
 		string log = Run("click 40 40", "wait 1");
 		Assert.Equal(0, Time.timeScale);
@@ -130,7 +130,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L3_ABulletKillsTheRifleEnemy() {
+	public void ABulletKillsTheRifleEnemy() {
 		ToLevel();
 		string log = Run("hold LeftControl 1", "wait 20");
 		Assert.Contains("patrolenemy1", log);
@@ -145,7 +145,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L3_HoldingFireShootsOnceEveryThreeTenthsOfASecondUntilTheAmmoRunsOut() {
+	public void HoldingFireShootsOnceEveryThreeTenthsOfASecondUntilTheAmmoRunsOut() {
 		ToLevel();
 		Run("look 0 4", "hold LeftControl 30");
 		Assert.Equal(28, firebutton.ammo);
@@ -158,7 +158,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L3_TheVehicleExplodesAfterTenHitsAndSurfacesShowTheirImpact() {
+	public void TheVehicleExplodesAfterTenHitsAndSurfacesShowTheirImpact() {
 		ToLevel();
 		Run("look 3 0");
 		for (int i = 0; i < 9; i++) Run("key LeftControl", "wait 20");
@@ -181,7 +181,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L4_SpaceTogglesTheScope() {
+	public void SpaceTogglesTheScope() {
 		ToLevel();
 		Run("key Space", "wait 120");
 		Assert.Equal(9, Camera.main.fieldOfView, 0.5);
@@ -192,7 +192,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L5_GunHitPlaysItsClip() {
+	public void GunHitPlaysItsClip() {
 		ToLevel();
 		Animation gun = Find("gun").animation;
 		Run("key F");
@@ -203,7 +203,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L6_EnemiesWalkUpTurnAndShoot() {
+	public void EnemiesWalkUpTurnAndShoot() {
 		ToLevel();
 		Run("wait 240");
 		GameObject enemy = Find("patrolenemy1");
@@ -217,7 +217,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L7_AtNoHealthTheMissionFails() {
+	public void AtNoHealthTheMissionFails() {
 		ToLevel();
 		for (int i = 0; i < 100 && GameManager.currentHealth > 0; i++) Run("wait 60");
 		Run("wait 1");
@@ -231,7 +231,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L8_L9_ClearingFourWavesWalksThePlayerOnAndCompletesTheMission() {
+	public void ClearingFourWavesWalksThePlayerOnAndCompletesTheMission() {
 		ToLevel();
 		string[] enemies = { "patrolenemy1", "patrolenemy2", "stairdownEnemy1", "stairdownEnemy2" };
 		for (int wave = 0; wave < 4; wave++) {
@@ -260,7 +260,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void L10_TheMouseTurnsTheCameraWithinItsLimitsUnlessPaused() {
+	public void TheMouseTurnsTheCameraWithinItsLimitsUnlessPaused() {
 		ToLevel();
 		Transform camera = Camera.main.transform;
 		Run("look 2 0");
